@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Threading.Tasks;
 
@@ -10,7 +9,7 @@ namespace UIFace
     {
         public Task<string> WeiboAuth(string appKey)
         {
-            Control root = App.Current.RootVisual as Control;
+            Control root = Application.Current.RootVisual as Control;
             root.IsEnabled = false;
 
             _authResult = new AuthResult();

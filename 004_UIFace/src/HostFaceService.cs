@@ -2,12 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Runtime.InteropServices.Automation;
 using System.Threading.Tasks;
 using System.ServiceModel;
-using System.ServiceModel.Web;
 using UIFace.Utilities;
 using System.Runtime.InteropServices;
 using UIFace.MediaData;
@@ -21,7 +19,18 @@ namespace UIFace
         private dynamic _host;
         private AuthResult _authResult;
         public static HostFaceService Current { get; private set; }
-        public static string WebRoot { get { return "http://media.example/"; } }
+        public static string WebRoot
+        {
+            get
+            {
+                // The site's address comes as the plug-in's InitParams "WebRoot" (ending in '/');
+                // without it the shipped address stays.
+                string root;
+                if (Application.Current != null && Application.Current.Host.InitParams.TryGetValue("WebRoot", out root))
+                    return root;
+                return "http://media.example/";
+            }
+        }
 
         /// <summary>
         /// Init connects to the host's "Host.Face" automation object and subscribes to its
@@ -187,6 +196,15 @@ namespace UIFace
                     NotifyPropertyChanged(name);
                     break;
             }
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        private void NotifyPropertyChanged(string propertyName)
+        {
+            var handler = PropertyChanged;
+            if (handler != null)
+                handler(this, new PropertyChangedEventArgs(propertyName));
         }
 
         /// <summary>

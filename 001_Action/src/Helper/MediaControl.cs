@@ -5,12 +5,11 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
-using Action.Annotations;
+using MediaUI.Annotations;
 using UIFace;
 using UIFace.Helper;
 using UIFace.Media;
 using UIFace.MediaData;
-using UIFace.PlayList;
 using UIFace.TransferSvc;
 
 namespace Action.Helper
@@ -483,7 +482,7 @@ namespace Action.Helper
         {
             // Seeks to the position chosen during the drag before updates resume; the cast
             // truncates, so 12.9 seeks to 12.
-            HostFaceService.Current.Seek((int)_played);
+            HostFaceService.Current.Seek((int)_played, (int)_length);
             _updateMedia = true;
         }
         public void StopPlayedUpdate()
@@ -503,7 +502,7 @@ namespace Action.Helper
                 {
                     // Seeking only happens while updates are on; during a drag, only the local
                     // value changes.
-                    HostFaceService.Current.Seek((int)value);
+                    HostFaceService.Current.Seek((int)value, (int)_length);
                 }
             }
         }

@@ -185,7 +185,7 @@ namespace ChildUI
 
         public void ShowMediaDetail(MediaItem m)
         {
-            ShowMediaDetail((MediaCategory) m.Category, m.Id);
+            ShowMediaDetail((MediaCategory) m.Category, m.MediaId);
         }
 
         /// <summary>

@@ -293,7 +293,7 @@ namespace UIFace.Helper
                 }
             };
             client.QueryPartListCompleted += info.OnCompleted;
-            client.QueryPartListAsync(media.Category, media.Id, pageSize, pageNo);
+            client.QueryPartListAsync(media.Category, media.MediaId, pageSize, pageNo);
             return info.Task;
         }
 
