@@ -44,10 +44,8 @@ namespace System.Runtime.InteropServices.Automation
     {
         static readonly Dictionary<string, object> Shared = new Dictionary<string, object>();
 
-        public static bool IsAvailable
-        {
-            get { return true; }
-        }
+        /// <summary>Host-facing setter: false stands for a plug-in run without the shell.</summary>
+        public static bool IsAvailable { get; set; } = true;
 
         /// <summary>The one shared instance of the class with this ProgId, or null when there is none.</summary>
         public static dynamic GetObject(string progId)
@@ -68,6 +66,8 @@ namespace System.Runtime.InteropServices.Automation
         /// <summary>A new instance of the class with this ProgId, or null when there is none.</summary>
         public static dynamic CreateObject(string progId)
         {
+            if (!IsAvailable)
+                return null;
             var type = AppDomain.CurrentDomain.GetAssemblies()
                 .SelectMany(a =>
                 {

@@ -625,6 +625,7 @@ namespace System.Windows.Controls
 
         readonly ItemCollection _items = new ItemCollection();
         Panel _host;
+        IList<object> _view;
 
         public ItemsControl()
         {
@@ -645,10 +646,11 @@ namespace System.Windows.Controls
             get { return Plain; }
         }
 
-        /// <summary>The items shown: the ItemsSource when set, else Items.</summary>
+        /// <summary>The items shown: the ItemsSource when set (read once per change, as Silverlight
+        /// copies it), else Items.</summary>
         internal IList<object> ItemList()
         {
-            return (ItemsSource ?? _items).Cast<object>().ToList();
+            return _view ?? (_view = (ItemsSource ?? _items).Cast<object>().ToList());
         }
 
         void OnItemsSourceChanged(IEnumerable old)
@@ -681,6 +683,7 @@ namespace System.Windows.Controls
         /// <summary>Builds a container for every item again.</summary>
         internal void Regenerate()
         {
+            _view = null;
             if (_host != null)
             {
                 _host.Children.Clear();

@@ -109,10 +109,12 @@ namespace System.Windows
         internal event Action<DependencyProperty> ValueChanged;
         /// <summary>The control whose template created this object.</summary>
         internal DependencyObject TemplatedParent;
+        readonly Dispatcher _dispatcher = Deployment.Current.Dispatcher;
 
+        /// <summary>The UI thread's dispatcher of the app this object was made in.</summary>
         public Dispatcher Dispatcher
         {
-            get { return Deployment.Current.Dispatcher; }
+            get { return _dispatcher; }
         }
 
         public bool CheckAccess()

@@ -234,10 +234,10 @@ namespace System.Windows.Hosting
             return true;
         }
 
-        /// <summary>The shown elements of this name, in the root visual and then the overlays.</summary>
+        /// <summary>The shown elements of this name, topmost first: the overlays, newest first, then the root visual.</summary>
         public IList<FrameworkElement> Find(string name)
         {
-            return Query(() => Layout.Roots().SelectMany(r => new[] { r }.Concat(r.Descendants()))
+            return Query(() => Layout.Roots().Reverse().SelectMany(r => new[] { r }.Concat(r.Descendants()))
                 .OfType<FrameworkElement>().Where(e => e.Name == name && IsShown(e)).ToList());
         }
 
@@ -352,7 +352,7 @@ namespace System.Windows.Hosting
                 sb.AppendLine();
                 depth++;
             }
-            if (collapsed)
+            if (collapsed || (e is ContentControl && ((ContentControl)e).Content is string))
                 return;
             foreach (var c in e.VisualChildren.ToList())
                 Print(sb, c, depth);
@@ -361,6 +361,9 @@ namespace System.Windows.Hosting
         static string Describe(UIElement e)
         {
             var parts = new List<string>();
+            var cc = e as ContentControl;
+            if (cc != null && cc.Content is string)
+                parts.Add("\"" + cc.Content + "\"");
             var tb = e as TextBlock;
             if (tb != null && !string.IsNullOrEmpty(tb.Text))
                 parts.Add("\"" + tb.Text + "\"");

@@ -49,10 +49,10 @@ namespace System.Windows
             return _items.ContainsKey(key);
         }
 
+        /// <summary>Removes this dictionary's own entries; the merged dictionaries stay, as in Silverlight.</summary>
         public void Clear()
         {
             _items.Clear();
-            _merged.Clear();
         }
 
         public bool Remove(object key)

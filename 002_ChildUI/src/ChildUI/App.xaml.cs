@@ -6,6 +6,8 @@ using System.Windows;
 using System.Windows.Browser;
 using System.Windows.Controls;
 using UIBase.LocalModel;
+using UIBase.Model;
+using Action.Helper;
 
 namespace ChildUI
 {
@@ -39,6 +41,9 @@ namespace ChildUI
             var syncTool = Resources["PlayControl"] as PlayControl;
             PlayManager.Instance.AddControls(syncTool);
             PlayManager.Instance.Begin();
+            // The shell's session and player events reach the now-playing controller and the center.
+            MediaControl.Instance.Init();
+            Center.Instance.Init();
 
             var main = new MainPage();
             // Browser script can reach this page under the name "Main".

@@ -8,17 +8,16 @@ using System.Windows.Browser;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using System.Windows.Resources;
 using ChildUI.Dialog;
 using UIBase;
 using UIFace;
 using UIBase.Control;
 using UIBase.LocalModel;
-using UIBase.Media;
 using UIBase.Model;
 using ChildUI.Pages;
 using UIFace.MediaData;
 using UIFace.Helper;
+using Action.Helper;
 
 namespace ChildUI
 {
@@ -207,7 +206,7 @@ namespace ChildUI
             MediaPane.ShowInfo(text);
         }
 
-        public void PromptDownload(MediaItem m, string part)
+        public void PromptDownload(MediaItem m, string part = null)
         {
             string text;
             // An empty part gives a notice without an episode. Otherwise Show items name a
@@ -294,6 +293,48 @@ namespace ChildUI
         }
 
         #endregion
+
+        #region 播放控制
+
+        private void Prev_OnClick(object sender, RoutedEventArgs e)
+        {
+            MediaControl.Instance.Prev();
+        }
+
+        private void Next_OnClick(object sender, RoutedEventArgs e)
+        {
+            MediaControl.Instance.Next();
+        }
+
+        private void Stop_OnClick(object sender, RoutedEventArgs e)
+        {
+            MediaControl.Instance.Stop();
+        }
+
+        #endregion
+
+        private void Storage_OnClick(object sender, RoutedEventArgs e)
+        {
+            StorageDlg dlg = new StorageDlg { DataContext = StorageAllocSetting.Load() };
+            dlg.Show();
+        }
+
+        /// <summary>
+        /// The address given plays as a file dropped on the window does.
+        /// </summary>
+        private void OpenUrl_OnClick(object sender, RoutedEventArgs e)
+        {
+            OpenUrlDlg dlg = new OpenUrlDlg();
+            dlg.Closed += (s, a) =>
+            {
+                Uri uri;
+                if (dlg.DialogResult == true && Uri.TryCreate(dlg.Url.Text, UriKind.Absolute, out uri))
+                {
+                    Center.Instance.OnPlayUri(uri);
+                }
+            };
+            dlg.Show();
+        }
 
         private void Title_OnClick(object sender, RoutedEventArgs e)
         {

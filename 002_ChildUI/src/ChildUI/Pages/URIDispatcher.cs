@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using UIBase.Control;
 using UIFace;
 using UIFace.MediaData;
-using UIFace.Player;
 
 namespace ChildUI.Pages
 {

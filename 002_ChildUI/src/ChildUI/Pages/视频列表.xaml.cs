@@ -8,7 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Navigation;
 
-using UIBase.Annotations;
+using MediaUI.Annotations;
 using UIBase.Control;
 using UIBase.Model;
 
@@ -95,7 +95,7 @@ namespace ChildUI.Pages
 
             // Deferred so the selection is not changed inside its own change handler; clearing it
             // lets the same item be picked again.
-            Dispatcher.BeginInvoke(new Action(()=>ListItems.SelectedIndex=-1));
+            Dispatcher.BeginInvoke(new System.Action(()=>ListItems.SelectedIndex=-1));
 
             MediaItem media = e.AddedItems[0] as MediaItem;
             Center.Instance.Play(media);
