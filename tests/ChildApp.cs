@@ -59,7 +59,7 @@ sealed class ChildApp : IDisposable
         var end = DateTime.Now.AddSeconds(10);
         while (!condition() && DateTime.Now < end)
             Thread.Sleep(50);
-        Assert.True(condition());
+        Assert.True(condition(), Tree() + string.Join("\n", Calls()));
     }
 
     /// <summary>The shell raises an event, as the host's "host EVENT ARGS" command.</summary>

@@ -128,7 +128,8 @@ namespace Services
             var job = _jobs.FirstOrDefault(j => j.Uri == uri);
             if (job == null)
             {
-                var local = Path.Combine(_drives, folder.Replace('\\', '/').Replace(":", "").TrimStart('/'));
+                var path = folder.Replace('\\', '/');
+                var local = path.StartsWith("/") ? path : Path.Combine(_drives, path.Replace(":", ""));
                 Directory.CreateDirectory(local);
                 _jobs.Add(new Job { Uri = uri, Key = Key(uri), Index = media.Current ?? "", Folder = local });
             }
