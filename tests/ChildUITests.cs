@@ -84,6 +84,8 @@ public class ChildUITests
             Tab(app, 2, "小熊历险记");
             app.Plugin.Click("Download");
             app.UntilShown("InfoPromptText \"乐沃儿童影音开始为您下载《小熊历险记》,");
+            // The user turns to the recent plays a moment later, once the job is there.
+            Thread.Sleep(1000);
             Tab(app, 0, "TextBlock #Status \"");
             Thread.Sleep(16000);
             Assert.DoesNotContain("InfoPrompt [collapsed]", app.Tree());
@@ -151,6 +153,7 @@ public class ChildUITests
         {
             Tab(app, 1, "小熊故事");
             app.Plugin.Click("Download");
+            Thread.Sleep(1000);
             Tab(app, 0, "TextBlock #Title \"小熊故事\"");
             app.UntilShown("TextBlock #Status \"下载完成\"");
             PlayBear(app);
