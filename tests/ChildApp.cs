@@ -36,6 +36,7 @@ sealed class ChildApp : IDisposable
         _transfer = new TransferServer(_site.BaseAddress, Path.Combine(Folder, "Drives")) { Throttle = TimeSpan.FromSeconds(0.5) };
         _transfer.Start();
         Shell.TakeCalls();
+        Plugin.TakeRecords();
         Plugin = Plugin.Start(Plugin.Creator(typeof(ChildUI.App).Assembly), new Uri(_site.BaseAddress, "ClientBin/ChildUI.xap"),
             new Dictionary<string, string> { { "WebRoot", _site.BaseAddress.ToString() } }, new Size(1024, 768));
         Until(() => Plugin.Find("HeaderBar").Count == 1 && Plugin.Query(() => ((UIBase.Control.HeaderBar)Plugin.Find("HeaderBar")[0]).SelectedIndex >= 0));

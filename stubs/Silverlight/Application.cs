@@ -192,17 +192,9 @@ namespace System.Windows
 
     public static class Clipboard
     {
-        static string _text = string.Empty;
-
         public static void SetText(string text)
         {
-            _text = text;
             Hosting.Plugin.Record("clipboard: " + text);
-        }
-
-        public static string GetText()
-        {
-            return _text;
         }
     }
 }

@@ -22,14 +22,6 @@ namespace System.Windows.Controls
     {
         public static readonly DependencyProperty TemplateProperty = Register("Template", typeof(ControlTemplate), null);
         public static readonly DependencyProperty IsEnabledProperty = Register("IsEnabled", typeof(bool), true);
-        public static readonly DependencyProperty BackgroundProperty = Register("Background", typeof(Brush), null);
-        public static readonly DependencyProperty ForegroundProperty = Register("Foreground", typeof(Brush), null);
-        public static readonly DependencyProperty BorderBrushProperty = Register("BorderBrush", typeof(Brush), null);
-        public static readonly DependencyProperty BorderThicknessProperty = Register("BorderThickness", typeof(Thickness), null);
-        public static readonly DependencyProperty PaddingProperty = Register("Padding", typeof(Thickness), null);
-        public static readonly DependencyProperty FontSizeProperty = Register("FontSize", typeof(double), 11.0);
-        public static readonly DependencyProperty HorizontalContentAlignmentProperty = Register("HorizontalContentAlignment", typeof(HorizontalAlignment), HorizontalAlignment.Center);
-        public static readonly DependencyProperty VerticalContentAlignmentProperty = Register("VerticalContentAlignment", typeof(VerticalAlignment), VerticalAlignment.Center);
 
         static DependencyProperty Register(string name, Type type, object defaultValue)
         {
@@ -44,14 +36,6 @@ namespace System.Windows.Controls
 
         public ControlTemplate Template { get { return (ControlTemplate)GetValue(TemplateProperty); } set { SetValue(TemplateProperty, value); } }
         public bool IsEnabled { get { return (bool)GetValue(IsEnabledProperty); } set { SetValue(IsEnabledProperty, value); } }
-        public Brush Background { get { return (Brush)GetValue(BackgroundProperty); } set { SetValue(BackgroundProperty, value); } }
-        public Brush Foreground { get { return (Brush)GetValue(ForegroundProperty); } set { SetValue(ForegroundProperty, value); } }
-        public Brush BorderBrush { get { return (Brush)GetValue(BorderBrushProperty); } set { SetValue(BorderBrushProperty, value); } }
-        public Thickness BorderThickness { get { return (Thickness)GetValue(BorderThicknessProperty); } set { SetValue(BorderThicknessProperty, value); } }
-        public Thickness Padding { get { return (Thickness)GetValue(PaddingProperty); } set { SetValue(PaddingProperty, value); } }
-        public double FontSize { get { return (double)GetValue(FontSizeProperty); } set { SetValue(FontSizeProperty, value); } }
-        public HorizontalAlignment HorizontalContentAlignment { get { return (HorizontalAlignment)GetValue(HorizontalContentAlignmentProperty); } set { SetValue(HorizontalContentAlignmentProperty, value); } }
-        public VerticalAlignment VerticalContentAlignment { get { return (VerticalAlignment)GetValue(VerticalContentAlignmentProperty); } set { SetValue(VerticalContentAlignmentProperty, value); } }
 
         /// <summary>Setting it applies the style keyed by it in themes/generic.xaml of its assembly.</summary>
         protected object DefaultStyleKey
@@ -129,11 +113,6 @@ namespace System.Windows.Controls
             if (_templateRoot != null && _templateRoot.NameScope != null)
                 _templateRoot.NameScope.TryGetValue(childName, out found);
             return found as DependencyObject;
-        }
-
-        public bool Focus()
-        {
-            return true;
         }
 
         protected virtual void OnMouseLeftButtonDown(MouseButtonEventArgs e)
@@ -543,13 +522,9 @@ namespace System.Windows.Controls
     {
         public static readonly DependencyProperty TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(TextBlock), new PropertyMetadata(string.Empty));
         public static readonly DependencyProperty TextWrappingProperty = DependencyProperty.Register("TextWrapping", typeof(TextWrapping), typeof(TextBlock), new PropertyMetadata(TextWrapping.NoWrap));
-        public static readonly DependencyProperty ForegroundProperty = DependencyProperty.Register("Foreground", typeof(Brush), typeof(TextBlock), null);
-        public static readonly DependencyProperty FontSizeProperty = DependencyProperty.Register("FontSize", typeof(double), typeof(TextBlock), new PropertyMetadata(11.0));
 
         public string Text { get { return (string)GetValue(TextProperty); } set { SetValue(TextProperty, value); } }
         public TextWrapping TextWrapping { get { return (TextWrapping)GetValue(TextWrappingProperty); } set { SetValue(TextWrappingProperty, value); } }
-        public Brush Foreground { get { return (Brush)GetValue(ForegroundProperty); } set { SetValue(ForegroundProperty, value); } }
-        public double FontSize { get { return (double)GetValue(FontSizeProperty); } set { SetValue(FontSizeProperty, value); } }
 
         protected override Size MeasureOverride(Size availableSize)
         {
@@ -569,18 +544,9 @@ namespace System.Windows.Controls
     public class TextBox : Control
     {
         public static readonly DependencyProperty TextProperty =
-            DependencyProperty.Register("Text", typeof(string), typeof(TextBox), new PropertyMetadata(string.Empty, (d, e) =>
-            {
-                var h = ((TextBox)d).TextChanged;
-                if (h != null)
-                    h(d, new TextChangedEventArgs { OriginalSource = d });
-            }));
-        public static readonly DependencyProperty TextWrappingProperty =
-            DependencyProperty.Register("TextWrapping", typeof(TextWrapping), typeof(TextBox), new PropertyMetadata(TextWrapping.NoWrap));
+            DependencyProperty.Register("Text", typeof(string), typeof(TextBox), new PropertyMetadata(string.Empty));
 
         public string Text { get { return (string)GetValue(TextProperty) ?? string.Empty; } set { SetValue(TextProperty, value); } }
-        public TextWrapping TextWrapping { get { return (TextWrapping)GetValue(TextWrappingProperty); } set { SetValue(TextWrappingProperty, value); } }
-        public event TextChangedEventHandler TextChanged;
 
         protected override Size MeasureOverride(Size availableSize)
         {
@@ -591,15 +557,11 @@ namespace System.Windows.Controls
         }
     }
 
-    public enum Stretch { None, Fill, Uniform, UniformToFill }
-
     public sealed class Image : FrameworkElement
     {
         public static readonly DependencyProperty SourceProperty = DependencyProperty.Register("Source", typeof(ImageSource), typeof(Image), null);
-        public static readonly DependencyProperty StretchProperty = DependencyProperty.Register("Stretch", typeof(Stretch), typeof(Image), new PropertyMetadata(Stretch.Uniform));
 
         public ImageSource Source { get { return (ImageSource)GetValue(SourceProperty); } set { SetValue(SourceProperty, value); } }
-        public Stretch Stretch { get { return (Stretch)GetValue(StretchProperty); } set { SetValue(StretchProperty, value); } }
 
         protected override Size MeasureOverride(Size availableSize)
         {

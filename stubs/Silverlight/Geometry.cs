@@ -35,11 +35,6 @@ namespace System.Windows
         public double Width { get; set; }
         public double Height { get; set; }
 
-        public static Size Empty
-        {
-            get { return new Size { Width = double.NegativeInfinity, Height = double.NegativeInfinity }; }
-        }
-
         public bool IsEmpty
         {
             get { return Width < 0; }

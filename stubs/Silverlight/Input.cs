@@ -6,8 +6,6 @@ namespace System.Windows
 {
     public delegate void RoutedEventHandler(object sender, RoutedEventArgs e);
 
-    public delegate void RoutedPropertyChangedEventHandler<T>(object sender, RoutedPropertyChangedEventArgs<T> e);
-
     public sealed class RoutedEvent
     {
         internal RoutedEvent(string name)
@@ -22,16 +20,6 @@ namespace System.Windows
         public object OriginalSource { get; internal set; }
     }
 
-    public class RoutedPropertyChangedEventArgs<T> : RoutedEventArgs
-    {
-        public RoutedPropertyChangedEventArgs(T oldValue, T newValue)
-        {
-            OldValue = oldValue;
-            NewValue = newValue;
-        }
-        public T OldValue { get; private set; }
-        public T NewValue { get; private set; }
-    }
 }
 
 namespace System.Windows.Input
@@ -76,7 +64,6 @@ namespace System.Windows.Input
 namespace System.Windows.Controls
 {
     public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);
-    public delegate void TextChangedEventHandler(object sender, TextChangedEventArgs e);
 
     public class SelectionChangedEventArgs : RoutedEventArgs
     {
@@ -87,9 +74,5 @@ namespace System.Windows.Controls
         }
         public IList AddedItems { get; private set; }
         public IList RemovedItems { get; private set; }
-    }
-
-    public class TextChangedEventArgs : RoutedEventArgs
-    {
     }
 }

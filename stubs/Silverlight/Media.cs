@@ -141,12 +141,6 @@ namespace System.Windows.Media
             return ((UIElement)reference).VisualChildren[childIndex];
         }
 
-        public static DependencyObject GetParent(DependencyObject reference)
-        {
-            var e = reference as UIElement;
-            return e == null ? null : e.VisualParent;
-        }
-
         /// <summary>The shown elements of the subtree whose bounds hold the point, topmost first.</summary>
         public static IEnumerable<UIElement> FindElementsInHostCoordinates(Point intersectingPoint, UIElement subtree)
         {
@@ -265,11 +259,6 @@ namespace System.Windows.Media.Animation
         ClockState _state = ClockState.Stopped;
 
         public TimelineCollection Children { get { return _children; } }
-
-        public static void SetTargetName(Timeline element, string name) { element.SetValue(TargetNameProperty, name); }
-        public static string GetTargetName(Timeline element) { return (string)element.GetValue(TargetNameProperty); }
-        public static void SetTargetProperty(Timeline element, PropertyPath path) { element.SetValue(TargetPropertyProperty, path); }
-        public static PropertyPath GetTargetProperty(Timeline element) { return (PropertyPath)element.GetValue(TargetPropertyProperty); }
 
         public void Begin()
         {

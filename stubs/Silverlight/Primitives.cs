@@ -122,24 +122,12 @@ namespace System.Windows.Controls.Primitives
     public class ToggleButton : ButtonBase
     {
         public static readonly DependencyProperty IsCheckedProperty =
-            DependencyProperty.Register("IsChecked", typeof(bool?), typeof(ToggleButton), new PropertyMetadata(false, (d, e) => ((ToggleButton)d).OnCheckedChanged()));
+            DependencyProperty.Register("IsChecked", typeof(bool?), typeof(ToggleButton), new PropertyMetadata(false));
 
         public bool? IsChecked { get { return (bool?)GetValue(IsCheckedProperty); } set { SetValue(IsCheckedProperty, value); } }
-        public bool IsThreeState { get; set; }
-
-        public event RoutedEventHandler Checked;
-        public event RoutedEventHandler Unchecked;
-
-        void OnCheckedChanged()
-        {
-            var h = IsChecked == true ? Checked : IsChecked == false ? Unchecked : null;
-            if (h != null)
-                h(this, new RoutedEventArgs { OriginalSource = this });
-        }
-
         protected override void OnClick()
         {
-            IsChecked = IsChecked == true ? (IsThreeState ? (bool?)null : false) : IsChecked == null ? false : true;
+            IsChecked = IsChecked != true;
             base.OnClick();
         }
     }
@@ -151,18 +139,11 @@ namespace System.Windows.Controls.Primitives
         public static readonly DependencyProperty MaximumProperty =
             DependencyProperty.Register("Maximum", typeof(double), typeof(RangeBase), new PropertyMetadata(1.0));
         public static readonly DependencyProperty ValueProperty =
-            DependencyProperty.Register("Value", typeof(double), typeof(RangeBase), new PropertyMetadata(0.0, (d, e) =>
-            {
-                var h = ((RangeBase)d).ValueChanged;
-                if (h != null)
-                    h(d, new RoutedPropertyChangedEventArgs<double>((double)e.OldValue, (double)e.NewValue) { OriginalSource = d });
-            }));
+            DependencyProperty.Register("Value", typeof(double), typeof(RangeBase), new PropertyMetadata(0.0));
 
         public double Minimum { get { return (double)GetValue(MinimumProperty); } set { SetValue(MinimumProperty, value); } }
         public double Maximum { get { return (double)GetValue(MaximumProperty); } set { SetValue(MaximumProperty, value); } }
         public double Value { get { return (double)GetValue(ValueProperty); } set { SetValue(ValueProperty, value); } }
-
-        public event RoutedPropertyChangedEventHandler<double> ValueChanged;
     }
 
     /// <summary>Not in the visual tree's layout: its child is laid out over the window at its offsets
@@ -232,11 +213,6 @@ namespace System.Windows.Controls
 
     public class Slider : RangeBase
     {
-        public static readonly DependencyProperty OrientationProperty =
-            DependencyProperty.Register("Orientation", typeof(Orientation), typeof(Slider), new PropertyMetadata(Orientation.Horizontal));
-
-        public Orientation Orientation { get { return (Orientation)GetValue(OrientationProperty); } set { SetValue(OrientationProperty, value); } }
-
         public Slider()
         {
             Maximum = 10;

@@ -15,8 +15,6 @@ namespace System.Windows
             DependencyProperty.Register("Visibility", typeof(Visibility), typeof(UIElement), new PropertyMetadata(Visibility.Visible));
         public static readonly DependencyProperty IsHitTestVisibleProperty =
             DependencyProperty.Register("IsHitTestVisible", typeof(bool), typeof(UIElement), new PropertyMetadata(true));
-        public static readonly DependencyProperty OpacityProperty =
-            DependencyProperty.Register("Opacity", typeof(double), typeof(UIElement), new PropertyMetadata(1.0));
         public static readonly DependencyProperty RenderTransformProperty =
             DependencyProperty.Register("RenderTransform", typeof(Transform), typeof(UIElement), null);
         public static readonly DependencyProperty RenderTransformOriginProperty =
@@ -42,12 +40,6 @@ namespace System.Windows
         {
             get { return (bool)GetValue(IsHitTestVisibleProperty); }
             set { SetValue(IsHitTestVisibleProperty, value); }
-        }
-
-        public double Opacity
-        {
-            get { return (double)GetValue(OpacityProperty); }
-            set { SetValue(OpacityProperty, value); }
         }
 
         public Transform RenderTransform
@@ -279,15 +271,10 @@ namespace System.Windows
     {
         public static readonly DependencyProperty WidthProperty = Register("Width", typeof(double), double.NaN);
         public static readonly DependencyProperty HeightProperty = Register("Height", typeof(double), double.NaN);
-        public static readonly DependencyProperty MinWidthProperty = Register("MinWidth", typeof(double), 0.0);
-        public static readonly DependencyProperty MinHeightProperty = Register("MinHeight", typeof(double), 0.0);
-        public static readonly DependencyProperty MaxWidthProperty = Register("MaxWidth", typeof(double), double.PositiveInfinity);
-        public static readonly DependencyProperty MaxHeightProperty = Register("MaxHeight", typeof(double), double.PositiveInfinity);
         public static readonly DependencyProperty MarginProperty = Register("Margin", typeof(Thickness), null);
         public static readonly DependencyProperty HorizontalAlignmentProperty = Register("HorizontalAlignment", typeof(HorizontalAlignment), HorizontalAlignment.Stretch);
         public static readonly DependencyProperty VerticalAlignmentProperty = Register("VerticalAlignment", typeof(VerticalAlignment), VerticalAlignment.Stretch);
         public static readonly DependencyProperty NameProperty = Register("Name", typeof(string), string.Empty);
-        public static readonly DependencyProperty TagProperty = Register("Tag", typeof(object), null);
         public static readonly DependencyProperty StyleProperty = Register("Style", typeof(Style), null);
         public static readonly DependencyProperty DataContextProperty = Register("DataContext", typeof(object), null);
 
@@ -310,15 +297,10 @@ namespace System.Windows
 
         public double Width { get { return (double)GetValue(WidthProperty); } set { SetValue(WidthProperty, value); } }
         public double Height { get { return (double)GetValue(HeightProperty); } set { SetValue(HeightProperty, value); } }
-        public double MinWidth { get { return (double)GetValue(MinWidthProperty); } set { SetValue(MinWidthProperty, value); } }
-        public double MinHeight { get { return (double)GetValue(MinHeightProperty); } set { SetValue(MinHeightProperty, value); } }
-        public double MaxWidth { get { return (double)GetValue(MaxWidthProperty); } set { SetValue(MaxWidthProperty, value); } }
-        public double MaxHeight { get { return (double)GetValue(MaxHeightProperty); } set { SetValue(MaxHeightProperty, value); } }
         public Thickness Margin { get { return (Thickness)GetValue(MarginProperty); } set { SetValue(MarginProperty, value); } }
         public HorizontalAlignment HorizontalAlignment { get { return (HorizontalAlignment)GetValue(HorizontalAlignmentProperty); } set { SetValue(HorizontalAlignmentProperty, value); } }
         public VerticalAlignment VerticalAlignment { get { return (VerticalAlignment)GetValue(VerticalAlignmentProperty); } set { SetValue(VerticalAlignmentProperty, value); } }
         public string Name { get { return (string)GetValue(NameProperty); } set { SetValue(NameProperty, value); } }
-        public object Tag { get { return GetValue(TagProperty); } set { SetValue(TagProperty, value); } }
         public Style Style { get { return (Style)GetValue(StyleProperty); } set { SetValue(StyleProperty, value); } }
         public object DataContext { get { return GetValue(DataContextProperty); } set { SetValue(DataContextProperty, value); } }
 
@@ -440,17 +422,17 @@ namespace System.Windows
             EnsureTemplate();
             var m = Margin;
             var inner = new Size(Math.Max(0, availableSize.Width - m.Left - m.Right), Math.Max(0, availableSize.Height - m.Top - m.Bottom));
-            inner.Width = Clamp(double.IsNaN(Width) ? inner.Width : Width, MinWidth, MaxWidth);
-            inner.Height = Clamp(double.IsNaN(Height) ? inner.Height : Height, MinHeight, MaxHeight);
+            if (!double.IsNaN(Width))
+                inner.Width = Width;
+            if (!double.IsNaN(Height))
+                inner.Height = Height;
             var desired = MeasureOverride(inner);
             if (!double.IsNaN(Width))
                 desired.Width = Width;
             if (!double.IsNaN(Height))
                 desired.Height = Height;
-            desired.Width = Clamp(desired.Width, MinWidth, MaxWidth) + m.Left + m.Right;
-            desired.Height = Clamp(desired.Height, MinHeight, MaxHeight) + m.Top + m.Bottom;
-            desired.Width = Math.Max(0, Math.Min(desired.Width, availableSize.Width));
-            desired.Height = Math.Max(0, Math.Min(desired.Height, availableSize.Height));
+            desired.Width = Math.Max(0, Math.Min(desired.Width + m.Left + m.Right, availableSize.Width));
+            desired.Height = Math.Max(0, Math.Min(desired.Height + m.Top + m.Bottom, availableSize.Height));
             return desired;
         }
 
@@ -465,7 +447,7 @@ namespace System.Windows
             var h = !double.IsNaN(Height) ? Height
                 : VerticalAlignment == VerticalAlignment.Stretch ? slotH
                 : Math.Min(slotH, Math.Max(0, DesiredSize.Height - m.Top - m.Bottom));
-            var size = new Size(Clamp(w, MinWidth, MaxWidth), Clamp(h, MinHeight, MaxHeight));
+            var size = new Size(w, h);
             // The offset is placed before ArrangeOverride, so an override that asks where it is
             // (TransformToVisual) already gets this pass's answer.
             Place(finalRect, m, slotW, slotH, size);
@@ -488,11 +470,6 @@ namespace System.Windows
             else if (VerticalAlignment == VerticalAlignment.Bottom)
                 y += slotH - size.Height;
             VisualOffset = new Point(x, y);
-        }
-
-        static double Clamp(double v, double min, double max)
-        {
-            return Math.Max(min, Math.Min(max, v));
         }
 
         protected virtual Size MeasureOverride(Size availableSize)
