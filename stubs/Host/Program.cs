@@ -18,7 +18,7 @@ namespace Host
 {
     public static class Program
     {
-        const string Commands = "commands: tree | click NAME [N] | type NAME TEXT | select NAME INDEX | key KEY | "
+        const string Commands = "commands: tree | click NAME [N] | type NAME TEXT | select NAME INDEX|VALUE | key KEY | "
             + "call OBJECT.MEMBER ARGS | host EVENT ARGS | wait SECONDS | quit";
 
         public static int Main(string[] args)
@@ -86,7 +86,7 @@ namespace Host
             else if (command == "type")
                 plugin.Type(a[0], string.Join(" ", a.Skip(1)));
             else if (command == "select" && a.Length == 2)
-                plugin.Select(a[0], int.Parse(a[1], CultureInfo.InvariantCulture));
+                plugin.Select(a[0], double.Parse(a[1], CultureInfo.InvariantCulture));
             else if (command == "key")
                 plugin.Key(Enum.Parse<Key>(a[0], true));
             else if (command == "call")

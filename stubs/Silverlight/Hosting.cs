@@ -271,10 +271,15 @@ namespace System.Windows.Hosting
             Invoke(() => box.Text = text);
         }
 
-        public void Select(string name, int index)
+        /// <summary>Picks an item of a selector, or drags a slider (a RangeBase) to a value.</summary>
+        public void Select(string name, double value)
         {
-            var selector = (Selector)FindOne(name, 0);
-            Invoke(() => selector.SelectedIndex = index);
+            var element = FindOne(name, 0);
+            var range = element as RangeBase;
+            if (range != null)
+                Invoke(() => range.Value = value);
+            else
+                Invoke(() => ((Selector)element).SelectedIndex = (int)value);
         }
 
         public void Key(Key key)
@@ -287,7 +292,8 @@ namespace System.Windows.Hosting
             });
         }
 
-        /// <summary>Calls a scriptable member ("Main.HitTest") with text arguments, as the page's script does.</summary>
+        /// <summary>Calls a scriptable member ("Main.HitTest") with text arguments, as the page's script does;
+        /// a member with fewer parameters than arguments gets the rest, joined by spaces, in its last one.</summary>
         public object Call(string member, params string[] args)
         {
             var dot = member.IndexOf('.');
@@ -296,10 +302,15 @@ namespace System.Windows.Hosting
                 throw new ArgumentException("no scriptable object for " + member);
             var name = member.Substring(dot + 1);
             var method = target.GetType().GetMethods()
-                .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length
-                                     && m.GetCustomAttributes(typeof(ScriptableMemberAttribute), true).Any());
+                .Where(m => m.Name == name && m.GetParameters().Length <= args.Length
+                            && (m.GetParameters().Length == args.Length || m.GetParameters().Length > 0)
+                            && m.GetCustomAttributes(typeof(ScriptableMemberAttribute), true).Any())
+                .OrderByDescending(m => m.GetParameters().Length).FirstOrDefault();
             if (method == null)
                 throw new ArgumentException("no scriptable member " + member);
+            var count = method.GetParameters().Length;
+            if (count < args.Length)
+                args = args.Take(count - 1).Append(string.Join(" ", args.Skip(count - 1))).ToArray();
             var values = method.GetParameters()
                 .Select((p, i) => Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
             object result = null;
