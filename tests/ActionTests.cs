@@ -53,6 +53,12 @@ public class ActionTests
         var thumb = plugin.Find("HorizontalThumb")[0];
         plugin.Invoke(() => plugin.ClickAt(thumb, new Point(2, 2)));
         Assert.Equal(150, plugin.Query(() => control.Played));
+
+        // A thumb that marks the release handled still ends the drag: progress moves it again.
+        plugin.Invoke(() => thumb.MouseLeftButtonUp += (s, e) => e.Handled = true);
+        plugin.Invoke(() => plugin.ClickAt(thumb, new Point(2, 2)));
+        plugin.Invoke(() => control.SetNewPlayed(20));
+        Assert.Equal(20, plugin.Query(() => control.Played));
         plugin.Quit();
     }
 

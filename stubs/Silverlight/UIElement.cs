@@ -224,7 +224,8 @@ namespace System.Windows
             args.OriginalSource = source;
             for (var e = source; e != null; e = e.VisualParent)
             {
-                e.OnRoutedEvent(routedEvent, args);
+                if (!IsHandled(args))
+                    e.OnRoutedEvent(routedEvent, args);
                 List<KeyValuePair<Delegate, bool>> list;
                 if (e._handlers == null || !e._handlers.TryGetValue(routedEvent, out list))
                     continue;
@@ -253,7 +254,8 @@ namespace System.Windows
             return k != null && k.Handled;
         }
 
-        /// <summary>The class handler, run before the instance handlers (Control's OnXxx methods).</summary>
+        /// <summary>The class handler, run before the instance handlers (Control's OnXxx methods)
+        /// while the event is not handled.</summary>
         internal virtual void OnRoutedEvent(RoutedEvent routedEvent, RoutedEventArgs args)
         {
         }

@@ -58,6 +58,8 @@ namespace Action.Control
             // handledEventsToo is true, so this handler still runs after the Slider has already
             // marked the button-down as handled.
             AddHandler(UIElement.MouseLeftButtonDownEvent, new MouseButtonEventHandler(OnMouseLeftButtonDown), true);
+            // A release that the thumb marks handled skips the override, so it is handed on here.
+            AddHandler(UIElement.MouseLeftButtonUpEvent, new MouseButtonEventHandler((s, e) => { if (e.Handled) OnMouseLeftButtonUp(e); }), true);
         }
 
         public override void OnApplyTemplate()

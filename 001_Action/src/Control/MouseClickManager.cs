@@ -15,6 +15,10 @@ namespace Action.Control
         public event MouseButtonEventHandler DoubleClick;
 
         private bool Clicked { get; set; }
+        /// <summary>
+        /// The click that armed the flag; an older timer whose click this is not raises nothing.
+        /// </summary>
+        private object _armedBy;
         public FrameworkElement Control { get; set; }
         /// <summary>
         /// Milliseconds, because it is passed to Thread.Sleep.
@@ -42,6 +46,7 @@ namespace Action.Control
                 else
                 {
                     this.Clicked = true;
+                    _armedBy = e;
                     ParameterizedThreadStart threadStarter = new ParameterizedThreadStart(ResetThread);
                     Thread t = new Thread(threadStarter);
                     t.Start(e);
@@ -56,7 +61,7 @@ namespace Action.Control
             {
                 // Checked on the UI thread after the delay, so it sees any second click that
                 // arrived in the meantime.
-                if (Clicked)
+                if (Clicked && _armedBy == state)
                 {
                     Clicked = false;
                     OnClick(this, (MouseButtonEventArgs)state);

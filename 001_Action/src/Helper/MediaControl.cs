@@ -82,6 +82,9 @@ namespace Action.Helper
         /// </summary>
         private async void face_OnUpdateMediaUrl()
         {
+            // While loading there is no current address; the load under way plays fresh ones.
+            if (null == _currentUrl)
+                return;
             string urls = null;
             if (!string.IsNullOrEmpty(CurrentUrl.Source))
             {
@@ -100,11 +103,11 @@ namespace Action.Helper
             {
                 // 进行完整刷新
                 var res = await GetMediaInfo(_currentMedia.Category, _currentMedia.MediaId, _currentMedia.Current);
-                var result = res.Urls
+                var result = null == res || null == res.Urls ? null : res.Urls
                                 // 尽量不转换切换源
                                 .FirstOrDefault(d => d.Provider == _currentUrl.Provider && d.Quality == _currentUrl.Quality)
                             // 没有就获取第一个源
-                             ?? res.Urls.First();
+                             ?? res.Urls.FirstOrDefault();
                 // 没有媒体地址信息，则退出。
                 if (null == result)
                     return;
@@ -180,9 +183,11 @@ namespace Action.Helper
 
         private void Play(MediaInfo m, long start = 0, long full = 0)
         {
-            // A null media or one with no addresses ends the session instead of playing.
-            if (null == m || m.Urls.Count == 0)
+            // A null media or one with no addresses ends the session and the loading instead of playing.
+            if (null == m || null == m.Urls || m.Urls.Count == 0)
             {
+                _isLoading = false;
+                RaisePropertyChanged("IsLoading");
                 HostFaceService.Current.StopSession();
                 return;
             }
@@ -423,12 +428,12 @@ namespace Action.Helper
                 }
             }
 
-            // If both lookups return null, nothing is played and the session is not moved.
+            // If both lookups return null, the session is not moved and Play ends it.
             if (null != result)
             {
                 HostFaceService.Current.SessionMove(result.Current);
-                Play(result);
             }
+            Play(result);
         }
         /// <summary>
         /// 播放下一个
@@ -460,8 +465,8 @@ namespace Action.Helper
             if (null != result)
             {
                 HostFaceService.Current.SessionMove(result.Current);
-                Play(result);
             }
+            Play(result);
         }
 
         public bool FullScreen
