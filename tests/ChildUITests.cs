@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Hosting;
 using System.Windows.Input;
@@ -98,7 +100,11 @@ public class ChildUITests
     {
         using (var app = new ChildApp())
         {
+            // A refresh while the media still loads sends nothing; the load plays fresh addresses.
+            ((Host.HostFace)System.Runtime.InteropServices.Automation.AutomationFactory.GetObject("Host.Face")).Raise("SessionStart", "3", Bear, "2", "0", "0");
+            app.Host("RefreshUrl");
             PlayBear(app);
+            Assert.DoesNotContain(app.Calls(), c => c.StartsWith("Log(") || c.StartsWith("UpdateMediaUrl("));
             app.Host("RefreshUrl");
             app.UntilCall("UpdateMediaUrl(\"\"http");
             Assert.Matches("UpdateMediaUrl\\(\"\"http://[^\"]+/media/bear2-1.flv\\?t=\\d+\" \"http://[^\"]+/media/bear2-2.flv\\?t=\\d+\"\"\\)", string.Join("\n", app.Calls()));
@@ -233,6 +239,14 @@ public class ChildUITests
         using (var app = new ChildApp())
         {
             app.Plugin.Click("StorageButton");
+            var closed = 0;
+            app.Plugin.Invoke(() =>
+            {
+                FrameworkElement dialog = app.Plugin.Find("OKButton")[0];
+                while (!(dialog is ChildWindow))
+                    dialog = (FrameworkElement)dialog.Parent;
+                ((ChildWindow)dialog).Closed += (s, e) => closed++;
+            });
             app.Plugin.Click("IsSpecial");
             app.Plugin.Type("SpecialFolder", "Video");
             app.Plugin.Click("OKButton");
@@ -240,6 +254,7 @@ public class ChildUITests
             app.Plugin.Type("SpecialFolder", "C:\\Kids");
             app.Plugin.Click("OKButton");
             Assert.Empty(app.Plugin.Find("SpecialFolder"));
+            Assert.Equal(1, closed);
             Tab(app, 2, "小熊历险记");
             app.Plugin.Click("Download");
             app.Until(() => Directory.Exists(Path.Combine(app.Folder, "Drives", "C", "Kids")) && Directory.GetFiles(Path.Combine(app.Folder, "Drives", "C", "Kids")).Length > 0);

@@ -84,8 +84,8 @@ namespace ChildUI
                 if (!re)
                 {
                     // This runs only when host logging returns false. Double quotes become single
-                    // quotes and CRLF becomes a literal \n before display.
-                    errorMsg = errorMsg.Replace('"', '\'').Replace("\r\n", @"\n");
+                    // quotes and CRLF becomes a line feed before display.
+                    errorMsg = errorMsg.Replace('"', '\'').Replace("\r\n", "\n");
                     MessageBox.Show(errorMsg);
                 }
             }

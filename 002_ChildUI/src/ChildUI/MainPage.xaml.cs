@@ -151,7 +151,7 @@ namespace ChildUI
                 {
                     return (int)HTVALUE.HTTOPRIGHT;
                 }
-                if (y >= _bottomStart)
+                if (y > _bottomStart)
                 {
                     return (int)HTVALUE.HTBOTTOMRIGHT;
                 }

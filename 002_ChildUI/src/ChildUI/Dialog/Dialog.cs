@@ -17,11 +17,13 @@ namespace ChildUI.Dialog
     {
         protected override void OnOpened()
         {
+            base.OnOpened();
             App.Mainpage.MediaPane.PreShowDialog();
         }
 
         protected override void OnClosed(System.EventArgs e)
         {
+            base.OnClosed(e);
             App.Mainpage.MediaPane.PostShowDialog();
         }
     }

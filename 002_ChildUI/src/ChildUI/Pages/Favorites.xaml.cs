@@ -62,9 +62,10 @@ namespace ChildUI.Pages
         {
             _isShow = true;
             // Status is refreshed once on entry, and the timer then keeps the download progress
-            // current.
+            // current while nothing is playing.
             Center.Instance.Watchings.RefreshStatus();
-            _timerUpdate.Start();
+            if (!Center.Instance.IsPlaying)
+                _timerUpdate.Start();
         }
 
         protected override void OnNavigatedFrom(NavigationEventArgs e)
