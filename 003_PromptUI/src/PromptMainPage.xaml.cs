@@ -199,7 +199,7 @@ namespace PromptUI {
                 using(var reader = new StreamReader(e.Result)) {
                     var xaml = reader.ReadToEnd();
                     if(string.IsNullOrEmpty(xaml)) DoComplete();
-                    Show(xaml);
+                    else Show(xaml);
                 }
             }
             else {

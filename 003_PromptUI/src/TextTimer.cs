@@ -31,6 +31,7 @@ namespace PromptUI {
                 }
 
                 if(_second == 0) {
+                    _timer.Stop();
                     return;
                 }
 
@@ -42,8 +43,9 @@ namespace PromptUI {
         }
 
         internal void SetMaxSecond(int v) {
-            // Setting MaxSecond again restarts the count from the new value.
+            // Setting MaxSecond again restarts the count, and the stopped timer, from the new value.
             _second = v;
+            _timer.Start();
             if(_text != null) {
                 _text.Text = _second.ToString();
             }

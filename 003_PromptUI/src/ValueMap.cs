@@ -3,8 +3,8 @@ using System.Windows;
 
 namespace PromptUI {
     /// <summary>
-    /// With Map {"a": "Alpha"}, Value "a" gives "Alpha" and Value "b" gives "b". A null Map makes
-    /// Description return Value.
+    /// With Map {"a": "Alpha"}, Value "a" gives "Alpha" and Value "b" gives "b". A null Map or Value
+    /// makes Description return Value.
     /// </summary>
     public class ValueMap : DependencyObject{
         public ValueMap() {
@@ -27,7 +27,7 @@ namespace PromptUI {
 
         public string Description {
             get {
-                if(_dict == null) {
+                if(_dict == null || Value == null) {
                     return Value;
                 }
                 

@@ -50,7 +50,11 @@ namespace PromptUI {
     public class DateConverter : IValueConverter {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture) {
             // The string is parsed with the current culture and written back out in the invariant
-            // culture.
+            // culture; any other value is passed on as it is.
+            if(!(value is string)) {
+                return value;
+            }
+
             return DateTime.Parse(value as string).ToString(CultureInfo.InvariantCulture);
         }
 
