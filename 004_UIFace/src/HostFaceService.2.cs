@@ -25,10 +25,11 @@ namespace UIFace
                 }, _authResult);
             _authResult.Task = t;
 
-            // Without a host the task starts at once. With a host it is returned unstarted and
-            // cannot complete until something else starts it.
+            // Without a host the root is enabled again and the task starts at once. With a host it
+            // is returned unstarted and cannot complete until something else starts it.
             if(_host == null)
             {
+                root.IsEnabled = true;
                 t.Start();
                 return t;
             }

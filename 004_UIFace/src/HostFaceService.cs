@@ -120,13 +120,14 @@ namespace UIFace
                 case "AuthCode":
                     // The AuthCode case re-enables the root control, gives the code from
                     // Arguments[2] to the pending AuthResult and starts its task. The field is
-                    // then cleared, so each AuthResult takes only one code.
+                    // then cleared, so each AuthResult takes only one code; an AuthCode with none
+                    // pending is ignored.
                     var control = Application.Current.RootVisual as Control;
                     control.IsEnabled = true;
+                    if (_authResult == null)
+                        break;
                     _authResult.Code = e.Arguments[2] as string;
                     _authResult.Task.Start();
-                    // A second AuthCode with no new AuthResult set in between dereferences null
-                    // here.
                     _authResult = null;
 
                     break;
