@@ -183,7 +183,8 @@ namespace Action.Helper
 
         private void Play(MediaInfo m, long start = 0, long full = 0)
         {
-            // A null media or one with no addresses ends the session and the loading instead of playing.
+            // A null media or one with no addresses ends the session and the loading instead of
+            // playing.
             if (null == m || null == m.Urls || m.Urls.Count == 0)
             {
                 _isLoading = false;
