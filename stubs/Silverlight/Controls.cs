@@ -369,11 +369,8 @@ namespace System.Windows.Controls
         public static int GetRow(UIElement e) { return (int)e.GetValue(RowProperty); }
         public static void SetRow(UIElement e, int v) { e.SetValue(RowProperty, v); }
         public static int GetColumn(UIElement e) { return (int)e.GetValue(ColumnProperty); }
-        public static void SetColumn(UIElement e, int v) { e.SetValue(ColumnProperty, v); }
         public static int GetRowSpan(UIElement e) { return (int)e.GetValue(RowSpanProperty); }
-        public static void SetRowSpan(UIElement e, int v) { e.SetValue(RowSpanProperty, v); }
         public static int GetColumnSpan(UIElement e) { return (int)e.GetValue(ColumnSpanProperty); }
-        public static void SetColumnSpan(UIElement e, int v) { e.SetValue(ColumnSpanProperty, v); }
 
         GridLength[] Lengths(bool rows)
         {

@@ -192,11 +192,6 @@ namespace System.Windows
             Changed(dp, old);
         }
 
-        internal bool HasLayerValue(DependencyProperty dp, ValueLayer layer)
-        {
-            return _layers[(int)layer] != null && _layers[(int)layer].ContainsKey(dp);
-        }
-
         internal void ClearAllOfLayer(ValueLayer layer)
         {
             var dict = _layers[(int)layer];

@@ -24,7 +24,6 @@ namespace System.Windows
 
 namespace System.Windows.Input
 {
-    public delegate void MouseEventHandler(object sender, MouseEventArgs e);
     public delegate void MouseButtonEventHandler(object sender, MouseButtonEventArgs e);
     public delegate void KeyEventHandler(object sender, KeyEventArgs e);
 

@@ -156,10 +156,6 @@ namespace System.Windows
 
     public class DataTemplate : FrameworkTemplate
     {
-        public DependencyObject LoadContent()
-        {
-            return Build(null);
-        }
     }
 
     public sealed class ItemsPanelTemplate : FrameworkTemplate

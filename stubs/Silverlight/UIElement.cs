@@ -142,21 +142,6 @@ namespace System.Windows
             RenderSize = new Size(finalRect.Width, finalRect.Height);
         }
 
-        public void InvalidateMeasure()
-        {
-            Layout.Invalidate();
-        }
-
-        public void InvalidateArrange()
-        {
-            Layout.Invalidate();
-        }
-
-        public void UpdateLayout()
-        {
-            Layout.Run();
-        }
-
         /// <summary>This element's top-left corner in the window's coordinates.</summary>
         internal Point RootOffset()
         {
