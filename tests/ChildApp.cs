@@ -31,7 +31,7 @@ sealed class ChildApp : IDisposable
         var root = new DirectoryInfo(AppContext.BaseDirectory);
         while (!File.Exists(Path.Combine(root.FullName, "All.sln")))
             root = root.Parent;
-        _site = new SiteServer(0, Path.Combine(root.FullName, "002_ChildUI", "web"));
+        _site = new SiteServer(0, Path.Combine(root.FullName, "ChildUI", "web"));
         _site.Start();
         _transfer = new TransferServer(_site.BaseAddress, Path.Combine(Folder, "Drives")) { Throttle = TimeSpan.FromSeconds(0.5) };
         _transfer.Start();

@@ -27,7 +27,7 @@ public class PromptTests : IDisposable
         var root = new DirectoryInfo(AppContext.BaseDirectory);
         while (!File.Exists(Path.Combine(root.FullName, "All.sln")))
             root = root.Parent;
-        _site = new SiteServer(0, Path.Combine(root.FullName, "003_PromptUI", "web"));
+        _site = new SiteServer(0, Path.Combine(root.FullName, "PromptUI", "web"));
         _site.Start();
     }
 

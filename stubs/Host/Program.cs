@@ -37,7 +37,7 @@ namespace Host
             var root = new DirectoryInfo(AppContext.BaseDirectory);
             while (!File.Exists(Path.Combine(root.FullName, "All.sln")))
                 root = root.Parent ?? throw new DirectoryNotFoundException("no All.sln above " + AppContext.BaseDirectory);
-            var web = Path.Combine(root.FullName, name == "ChildUI" ? "002_ChildUI" : "003_PromptUI", "web");
+            var web = Path.Combine(root.FullName, name, "web");
             using (var site = new SiteServer(int.Parse(options.GetValueOrDefault("--port", "0"), CultureInfo.InvariantCulture), web))
             using (var transfer = name == "ChildUI" ? new TransferServer(site.BaseAddress, Path.Combine(Shell.Folder, "Drives")) : null)
             {
