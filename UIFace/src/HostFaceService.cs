@@ -81,36 +81,36 @@ namespace UIFace
                 case "SessionPosition":
                     if (OnSessionPosition != null)
                     {
-                        // SessionPosition and SessionStart carry a five-string array: code,
-                        // session id, a text value, then two longs. A field that fails to parse
+                        // SessionPosition and SessionStart carry a five-string array: category,
+                        // media id, index, then start and full length. A field that fails to parse
                         // reaches the handler as zero or Guid.Empty.
                         var args = e.Arguments[1] as string[];
-                        int code;
-                        Guid gid;
-                        string a;
-                        long l1, l2;
-                        int.TryParse(args[0], out code);
-                        Guid.TryParse(args[1], out gid);
-                        a = args[2];
-                        long.TryParse(args[3], out l1);
-                        long.TryParse(args[4], out l2);
-                        OnSessionPosition(code, gid, a, l1, l2);
+                        int category;
+                        Guid mediaId;
+                        string index;
+                        long start, full;
+                        int.TryParse(args[0], out category);
+                        Guid.TryParse(args[1], out mediaId);
+                        index = args[2];
+                        long.TryParse(args[3], out start);
+                        long.TryParse(args[4], out full);
+                        OnSessionPosition(category, mediaId, index, start, full);
                     }
                     break;
                 case "SessionStart":
                     if (OnSessionStart != null)
                     {
                         var args = e.Arguments[1] as string[];
-                        int code;
-                        Guid gid;
-                        string a;
-                        long l1, l2;
-                        int.TryParse(args[0], out code);
-                        Guid.TryParse(args[1], out gid);
-                        a = args[2];
-                        long.TryParse(args[3], out l1);
-                        long.TryParse(args[4], out l2);
-                        OnSessionStart(code, gid, a, l1, l2);
+                        int category;
+                        Guid mediaId;
+                        string index;
+                        long start, full;
+                        int.TryParse(args[0], out category);
+                        Guid.TryParse(args[1], out mediaId);
+                        index = args[2];
+                        long.TryParse(args[3], out start);
+                        long.TryParse(args[4], out full);
+                        OnSessionStart(category, mediaId, index, start, full);
                     }
                     break;
                 case "SessionStop":

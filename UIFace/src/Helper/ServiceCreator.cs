@@ -31,9 +31,8 @@ namespace UIFace.Helper
             var uri = HostFaceService.WebRoot + path;
             // Every catalogue and chain request carries the machine id as a "machine" address
             // header. The second argument is only that header's namespace and is never called.
-            var address = new EndpointAddress(new Uri(uri),
+            return new EndpointAddress(new Uri(uri),
                 AddressHeader.CreateAddressHeader("machine", "http://media.example", HostFaceService.Current.MachineId));
-            return address;
         }
 
         public static MediaClient CreateMedia()
