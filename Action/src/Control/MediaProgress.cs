@@ -79,12 +79,12 @@ namespace Action.Control
             // OnMouseLeftButtonUp, so the two calls must stay paired.
             manager.StopPlayedUpdate();
 
-            FrameworkElement o = _horizontalThumb;
+            FrameworkElement thumb = _horizontalThumb;
             // Check that the click comes from the thumb
-            Point p = e.GetPosition(o);
+            Point p = e.GetPosition(thumb);
             // A press inside the thumb's bounds is left unhandled so the thumb can drag. A press
             // anywhere else jumps straight to that position.
-            if (p.X >= 0 && p.X <= o.ActualWidth && p.Y >= 0 && p.Y <= o.ActualHeight)
+            if (p.X >= 0 && p.X <= thumb.ActualWidth && p.Y >= 0 && p.Y <= thumb.ActualHeight)
             {
                 e.Handled = false;
                 return;

@@ -146,9 +146,9 @@ namespace Action.Helper
                     _isLoading = true;
                     RaisePropertyChanged("IsLoading");
                 }
-                // 将name变量连接成为字符串数组
-                var names = string.Join(" ", value.Urls.Select(d => string.Format("\"{0}\"", d)));
-                HostFaceService.Current.Play(value.PlayType, names, _startPos, _fullLength);
+                // 将地址连接成为字符串
+                var urls = string.Join(" ", value.Urls.Select(d => string.Format("\"{0}\"", d)));
+                HostFaceService.Current.Play(value.PlayType, urls, _startPos, _fullLength);
                 // Start and full length apply only to the first play after Play(); a later
                 // provider switch through CurrentUrl passes -1 for both.
                 _startPos = -1;
@@ -404,27 +404,27 @@ namespace Action.Helper
         {
             // The current media is captured before StartLoading replaces it with EmptyMedia,
             // because its category, id and index are needed for the lookup.
-            var prev = _currentMedia;
+            var current = _currentMedia;
             StartLoading();
             HostFaceService.Current.Stop();
             var transfer = ServiceCreator.CreateTransfer();
-            var result = await ServiceCreator.PrevMedia(transfer, prev.Category, prev.MediaId, prev.Current);
+            var result = await ServiceCreator.PrevMedia(transfer, current.Category, current.MediaId, current.Current);
 
             // When the transfer service gives no addresses, the media loader finds the item and
             // the transfer service is asked again for that item's addresses.
             if (null == result || null == result.Urls || result.Urls.Count == 0)
             {
                 var loader = ServiceCreator.CreateMedia();
-                result = await ServiceCreator.PrevMedia(loader, prev.Category, prev.MediaId, prev.Current);
+                result = await ServiceCreator.PrevMedia(loader, current.Category, current.MediaId, current.Current);
 
                 if (null != result)
                 {
                     // 服务器更换当前媒体，主要是共享、录像的播放时使用。
-                    var some = ServiceCreator.CreateTransfer();
-                    var url = await ServiceCreator.ThisMedia(some, result.Category, result.MediaId, result.Current);
-                    if (null != url)
+                    var urlTransfer = ServiceCreator.CreateTransfer();
+                    var urlInfo = await ServiceCreator.ThisMedia(urlTransfer, result.Category, result.MediaId, result.Current);
+                    if (null != urlInfo)
                     {
-                        result.Urls = url.Urls;
+                        result.Urls = urlInfo.Urls;
                     }
                 }
             }
@@ -441,25 +441,25 @@ namespace Action.Helper
         /// </summary>
         public async void DoNext(bool bStopCurrent)
         {
-            var next = _currentMedia;
+            var current = _currentMedia;
             StartLoading();
             if (bStopCurrent)
             HostFaceService.Current.Stop();
             var transfer = ServiceCreator.CreateTransfer();
-            var result = await ServiceCreator.NextMedia(transfer, next.Category, next.MediaId, next.Current);
+            var result = await ServiceCreator.NextMedia(transfer, current.Category, current.MediaId, current.Current);
             if (null == result || null == result.Urls || result.Urls.Count == 0)
             {
                 var loader = ServiceCreator.CreateMedia();
-                result = await ServiceCreator.NextMedia(loader, next.Category, next.MediaId, next.Current);
+                result = await ServiceCreator.NextMedia(loader, current.Category, current.MediaId, current.Current);
 
                 if (null != result)
                 {
                     // 服务器更换当前媒体，主要是共享、录像的播放时使用。
-                    var some = ServiceCreator.CreateTransfer();
-                    var url = await ServiceCreator.ThisMedia(some, result.Category, result.MediaId, result.Current);
-                    if (null != url)
+                    var urlTransfer = ServiceCreator.CreateTransfer();
+                    var urlInfo = await ServiceCreator.ThisMedia(urlTransfer, result.Category, result.MediaId, result.Current);
+                    if (null != urlInfo)
                     {
-                        result.Urls = url.Urls;
+                        result.Urls = urlInfo.Urls;
                     }
                 }
             }
