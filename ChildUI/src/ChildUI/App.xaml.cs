@@ -38,8 +38,8 @@ namespace ChildUI
             WebRequest.RegisterPrefix("https://", WebRequestCreator.ClientHttp);
             // The PlayControl resource is handed to PlayManager before Begin. It gets the page
             // dispatcher only after MainPage exists.
-            var syncTool = Resources["PlayControl"] as PlayControl;
-            PlayManager.Instance.AddControls(syncTool);
+            var playControl = Resources["PlayControl"] as PlayControl;
+            PlayManager.Instance.AddControls(playControl);
             PlayManager.Instance.Begin();
             // The shell's session and player events reach the now-playing controller and the center.
             MediaControl.Instance.Init();
@@ -48,7 +48,7 @@ namespace ChildUI
             var main = new MainPage();
             // Browser script can reach this page under the name "Main".
             HtmlPage.RegisterScriptableObject("Main",main);
-            syncTool.SetDispatcher(main.Dispatcher);
+            playControl.SetDispatcher(main.Dispatcher);
             this.RootVisual = main;
         }
 
@@ -80,8 +80,7 @@ namespace ChildUI
             try
             {
                 errorMsg = e.ExceptionObject.Message + e.ExceptionObject.StackTrace;
-                var re = UIFace.HostFaceService.Current.Log(errorMsg);
-                if (!re)
+                if (!UIFace.HostFaceService.Current.Log(errorMsg))
                 {
                     // This runs only when host logging returns false. Double quotes become single
                     // quotes and CRLF becomes a line feed before display.

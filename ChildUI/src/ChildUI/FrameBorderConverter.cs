@@ -10,8 +10,8 @@ namespace ChildUI
         {
             // The value must be a bool, otherwise the cast throws. true gives a 0 border and false
             // gives 4.
-            var ps = (bool)value;
-            return new Thickness(ps?0:4);
+            var fullScreen = (bool)value;
+            return new Thickness(fullScreen?0:4);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

@@ -125,8 +125,8 @@ namespace ChildUI
                 return (int)HTVALUE.HTCLIENT;
             }
 
-            var element = VisualTreeHelper.FindElementsInHostCoordinates(hitPoint, LayoutRoot);
-            if (element.Any(d => d is Control))
+            var elements = VisualTreeHelper.FindElementsInHostCoordinates(hitPoint, LayoutRoot);
+            if (elements.Any(d => d is Control))
             {
                 return (int)HTVALUE.HTCLIENT;
             }
@@ -243,14 +243,14 @@ namespace ChildUI
             var size = base.ArrangeOverride(finalSize);
 
             var pane = new Rect(new Point(0, 0), PlayPane.RenderSize);
-            var p2 = PlayPane.TransformToVisual(null).TransformBounds(pane);
+            var bounds = PlayPane.TransformToVisual(null).TransformBounds(pane);
             // An unchanged rect returns early, so the host is not sent the same rect on every
             // layout pass.
-            if (_contentRect.Equals(p2))
+            if (_contentRect.Equals(bounds))
             {
                 return size;
             }
-            _contentRect = p2;
+            _contentRect = bounds;
             // For example, a height of 600 gives _bottomStart = 590, so any y above 590 falls in
             // the bottom band.
             _bottomStart = (int) finalSize.Height - 10;

@@ -149,9 +149,8 @@ namespace ChildUI
 
 		private void Search_OnClick(object sender, RoutedEventArgs e)
 		{
-			var fe = InfoView.Content as FrameworkElement;
-			var vl = fe as 视频列表;
-			if (vl != null)
+			var list = InfoView.Content as 视频列表;
+			if (list != null)
 			{
 				if (String.IsNullOrEmpty(this.BoxNameFilter.Text))
 				{
@@ -162,7 +161,7 @@ namespace ChildUI
 
 				// If the list filters itself in place, no navigation happens. Otherwise it falls
 				// through to the search page.
-				if (vl.ApplyNameFilter(this.BoxNameFilter.Text)) return;
+				if (list.ApplyNameFilter(this.BoxNameFilter.Text)) return;
 			}
 
 			var url = String.Format("/Search#{0}", this.BoxNameFilter.Text);
@@ -211,16 +210,16 @@ namespace ChildUI
 
 		public void PreShowDialog()
 		{
-			var nie = InfoView.Content as 小侦探;
-			if (nie != null)
-				nie.Pause();
+			var detective = InfoView.Content as 小侦探;
+			if (detective != null)
+				detective.Pause();
 		}
 
 		public void PostShowDialog()
 		{
-			var nie = InfoView.Content as 小侦探;
-			if (nie != null)
-				nie.Resume();
+			var detective = InfoView.Content as 小侦探;
+			if (detective != null)
+				detective.Resume();
 		}
 
 	}

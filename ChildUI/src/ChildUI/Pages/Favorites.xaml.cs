@@ -27,8 +27,7 @@ namespace ChildUI.Pages
             _timerUpdate.Interval = new TimeSpan(0, 0, 5);
             _timerUpdate.Tick += OnUpdate;
 
-            INotifyPropertyChanged center = Center.Instance;
-            center.PropertyChanged += center_PropertyChanged;
+            Center.Instance.PropertyChanged += center_PropertyChanged;
         }
 
         void center_PropertyChanged(object sender, PropertyChangedEventArgs e)

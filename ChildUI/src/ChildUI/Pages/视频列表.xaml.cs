@@ -103,8 +103,8 @@ namespace ChildUI.Pages
 
         void Download_OnClick(object sender, RoutedEventArgs e)
         {
-            FrameworkElement fc = sender as FrameworkElement;
-            MediaItem media = fc.DataContext as MediaItem;
+            FrameworkElement element = sender as FrameworkElement;
+            MediaItem media = element.DataContext as MediaItem;
 
             Center.Instance.Subscribe(media);
             App.Mainpage.PromptDownload(media);
@@ -128,8 +128,8 @@ namespace ChildUI.Pages
 
         void Detail_OnClick(object sender, RoutedEventArgs e)
         {
-            FrameworkElement fc = sender as FrameworkElement;
-            App.Mainpage.ShowMediaDetail(fc.DataContext as MediaItem);
+            FrameworkElement element = sender as FrameworkElement;
+            App.Mainpage.ShowMediaDetail(element.DataContext as MediaItem);
         }
     }
 
