@@ -292,7 +292,7 @@ namespace PromptUI {
             if(!PromptFaceService.Current.Complete(boolReturnChoice)) {
                 // One-shot exit after 600 * 1000 ms, ten minutes, when the host's Complete returns
                 // false.
-                _timerExit.Change(600 * 1000, -1);
+                _timerExit.Change(600 * 1000, Timeout.Infinite);
             }
         }
 
@@ -305,7 +305,7 @@ namespace PromptUI {
         private void OnAction(object sender, RoutedEventArgs e) {
             var button = sender as Button;
             // Stops auto-hide so the timer can't complete the prompt after the button already has.
-            _timerHide.Change(-1, -1);
+            _timerHide.Change(Timeout.Infinite, Timeout.Infinite);
             DoComplete(button);
         }
 
@@ -353,15 +353,15 @@ namespace PromptUI {
             if(config.TryGetValue("Eclapse", out eclapse)) {
                 var seconds = (int) eclapse;
                 if(seconds == 0) {
-                    _timerHide.Change(-1, -1);
+                    _timerHide.Change(Timeout.Infinite, Timeout.Infinite);
                     return;
                 }
                 
-                _timerHide.Change(seconds * 1000, -1);
+                _timerHide.Change(seconds * 1000, Timeout.Infinite);
                 return;
             }
 
-            _timerHide.Change(20000, -1);
+            _timerHide.Change(20000, Timeout.Infinite);
         }
 
         private readonly Timer _timerHide;
